@@ -88,6 +88,7 @@ public class ShareScript : MonoBehaviour
     }
     void shareScreenshot(string path)
     {
+        Application.OpenURL("file://" + path);
     }
 
     public void PutListener()
