@@ -158,7 +158,7 @@ public static class Scene
         minSize.tmpesclave = new List<TextMeshProUGUI>();
         foreach (Button b in new[] { gp.lc, gp.lc2, gp.lc3 })
         {
-            minSize.tmp.Add(b.transform.GetChild(0).GetComponent<TextMeshProUGUI>());
+            minSize.tmp.Add(b.GetComponentInChildren<TextMeshProUGUI>());
         }
         // The labels' sizes as laid out; MinSize brings them to the smallest.
         minSize.tmp[1].fontSize = 30;
@@ -328,7 +328,7 @@ public static class Scene
         var text = go.GetComponent<TMP_Text>();
         if (text != null && text.enabled)
         {
-            screen.Append(" \"" + text.text?.Replace("\n", "\\n") + "\"" + (text.font != normal ? " " + text.font?.name : "") + Colour(text.color));
+            screen.Append(" \"" + text.text?.Replace("\n", "\\n") + "\"" + (text.font != null && text.font != normal ? " " + text.font.name : "") + Colour(text.color));
         }
         var mesh = go.GetComponent<TextMesh>();
         if (mesh != null)

@@ -27,7 +27,7 @@ public class Ranking : MonoBehaviour
             
         }
         if (FindObjectOfType<GamePanel>().currentEnigme==10){
-
+            share.SetActive(true);
         }
         else
         {

@@ -24,8 +24,7 @@ public class Shop : MonoBehaviour
     private void OnEnable()
     {
         CheckPacks();
-        selectedpack = 0;
-        mains[0].GetComponent<Image>().sprite = selected;
+        ModifyState(0);
     }
     private void CheckPacks()
     {

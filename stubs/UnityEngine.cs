@@ -184,13 +184,10 @@ namespace UnityEngine
             return GetComponentsInChildren<T>().FirstOrDefault();
         }
 
+        /// <summary>This object first, then its children depth first, skipping inactive ones.</summary>
         public T[] GetComponentsInChildren<T>()
         {
-            if (!activeInHierarchy)
-            {
-                return new T[0];
-            }
-            return components.OfType<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
+            return components.OfType<T>().Concat(transform.children.Where(t => t.gameObject.activeSelf).SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
         }
 
         internal static GameObject Copy(GameObject original, Dictionary<Object, Object> map)
