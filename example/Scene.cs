@@ -275,7 +275,7 @@ public static class Scene
         {
             if (words[0] == "click")
             {
-                Active<Button>(words[1])?.onClick.Invoke();
+                Click(words[1]);
             }
             else if (words[0] == "type" && Active<TMP_InputField>(words[1]) is TMP_InputField field)
             {
@@ -292,6 +292,12 @@ public static class Scene
             Debug.Log(e);
         }
         Wait(0.5f);
+    }
+
+    /// <summary>Clicks the active button NAME, with no frame after it.</summary>
+    public static void Click(string name)
+    {
+        Active<Button>(name)?.onClick.Invoke();
     }
 
     public static void Wait(float seconds)

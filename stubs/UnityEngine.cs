@@ -410,9 +410,11 @@ namespace UnityEngine
             get { return roots.Select(t => t.gameObject); }
         }
 
-        /// <summary>Forgets every object, as a new scene load does.</summary>
+        /// <summary>Forgets every object and the time, as a new start of the program does.</summary>
         public static void Reset()
         {
+            frameCount = 0;
+            Time.time = 0;
             roots.Clear();
             components.Clear();
             coroutines.Clear();
