@@ -20,10 +20,11 @@ namespace UnityEngine
             set { objectName = value; }
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        /// <summary>Copies the whole hierarchy; fields that point inside it point at the copy's counterparts.</summary>
+        public static GameObject Instantiate(GameObject original, Transform parent)
         {
             var map = new Dictionary<Object, Object>();
-            GameObject copy = GameObject.Copy((original as GameObject) ?? ((Component)(Object)original).gameObject, map);
+            GameObject copy = GameObject.Copy(original, map);
             foreach (var pair in map.ToList())
             {
                 if (pair.Key is Component from && !(from is Transform))
@@ -42,7 +43,7 @@ namespace UnityEngine
             {
                 copy.Notify(true);
             }
-            return (T)map[original];
+            return copy;
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)

@@ -69,6 +69,12 @@ public class GameTests
         return Scene.Find(name).GetComponent<Image>();
     }
 
+    // The sprites of the objects named by pattern, with # replaced by each number.
+    static string Sprites(string pattern, params int[] numbers)
+    {
+        return string.Join(" ", numbers.Select(n => Picture(pattern.Replace("#", n.ToString())).sprite.name));
+    }
+
     static RectTransform Rect(string name)
     {
         return (RectTransform)Scene.Find(name).transform;
@@ -119,11 +125,12 @@ public class GameTests
     public void TheChosenDeckAloneIsSelectedAndTheGameUsesItsRiddles()
     {
         Start();
-        Run("click Deck2", "click Select3");
-        Assert.Equal("selected", Picture("Select3").sprite.name);
-        Assert.Equal(7, Enumerable.Range(0, 8).Count(d => Picture("Select" + d).sprite.name == "bought"));
+        Run("click Select2");
+        Assert.Equal("bought selected bought bought", Sprites("Select#", 0, 2, 3, 7));
+        Run("click Deck3");
+        Assert.Equal("bought bought selected bought", Sprites("Select#", 0, 2, 3, 7));
         Run("click Right", "click Left");
-        Assert.Equal(7, Enumerable.Range(0, 8).Count(d => Picture("Select" + d).sprite.name == "bought"));
+        Assert.Equal("selected bought bought bought", Sprites("Select#", 0, 2, 3, 7));
         Run("click Deck3");
         Solo();
         // Deck 3 has no riddles here: LocalizationManager shows its own text, and the card keeps it whole.
@@ -176,17 +183,15 @@ public class GameTests
         PlayerPrefs.SetInt("playedclassic3", 1);
         Start();
         Run("click Right", "click Right");
-        Assert.Equal(new[] { "notplayed", "notplayed", "played" }, Enumerable.Range(1, 3).Select(p => Picture("Pack" + p + "State").sprite.name));
+        Assert.Equal("notplayed notplayed played", Sprites("Pack#State", 1, 2, 3));
         Run("click Right", "click QuitGame", "click Button1", "click Right", "click Right");
         Assert.Equal("started", Picture("Pack1State").sprite.name);
-        Assert.Equal(new[] { "notselected", "selected", "notselected" }, Enumerable.Range(1, 3).Select(p => Picture("Pack" + p).sprite.name));
+        Assert.Equal("notselected selected notselected", Sprites("Pack#", 1, 2, 5));
         Run("click Pack5");
-        Assert.Equal("selected", Picture("Pack5").sprite.name);
-        Assert.Equal("notselected", Picture("Pack2").sprite.name);
+        Assert.Equal("notselected notselected selected", Sprites("Pack#", 1, 2, 5));
         // Coming back, the selection moves down to the first pack not started.
         Run("click Left", "click Right");
-        Assert.Equal("selected", Picture("Pack2").sprite.name);
-        Assert.Equal("notselected", Picture("Pack5").sprite.name);
+        Assert.Equal("notselected selected notselected", Sprites("Pack#", 1, 2, 5));
     }
 
     [Fact]
@@ -218,8 +223,7 @@ public class GameTests
         Assert.Equal("Which team found the answer?", Text("QuestionVote").text);
         Assert.True(Shown("Winner0") && Shown("Winner1") && !Shown("Winner2"));
         Run("click Pick0", "click Pick1");
-        Assert.Equal("frog2", Picture("Frog0").sprite.name);
-        Assert.Equal("frog5", Picture("Frog1").sprite.name);
+        Assert.Equal("frog2 frog5", Sprites("Frog#", 0, 1));
         Run("click PickWinner");
         Assert.Equal("2/10", Text("Number").text);
         for (int n = 2; n <= 10; n++)
@@ -270,7 +274,7 @@ public class GameTests
         Run("click RankButton");
         Transform ranking = Scene.Find("Ranking").transform;
         Assert.Equal(new[] { "Rank2", "Rank0", "Rank1" }, Enumerable.Range(0, 3).Select(i => ranking.GetChild(i).name));
-        Assert.Equal(new[] { "frog5", "frog3", "frog1" }, new[] { 2, 0, 1 }.Select(k => Picture("RankFrog" + k).sprite.name));
+        Assert.Equal("frog5 frog3 frog1", Sprites("RankFrog#", 2, 0, 1));
         Assert.False(Shown("RankShare"));
         Run("click Ranking");
         for (int n = 4; n <= 10; n++)
@@ -288,7 +292,7 @@ public class GameTests
         Win(3);
         Win(1);
         Run("click RankButton");
-        Assert.Equal(new[] { "frog5", "frog4", "frog3", "frog1" }, new[] { 3, 1, 0, 2 }.Select(k => Picture("RankFrog" + k).sprite.name));
+        Assert.Equal("frog5 frog4 frog3 frog1", Sprites("RankFrog#", 3, 1, 0, 2));
     }
 
     [Fact]
