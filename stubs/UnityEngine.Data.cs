@@ -239,9 +239,11 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Kept in PlayerPrefs.json under Application.persistentDataPath.</summary>
+    /// <summary>Kept in PlayerPrefs.json under Application.persistentDataPath, read once and written on each change.</summary>
     public static class PlayerPrefs
     {
+        static Store store;
+
         public class Store
         {
             public Dictionary<string, string> strings = new Dictionary<string, string>();
@@ -255,12 +257,13 @@ namespace UnityEngine
 
         static Store Load()
         {
-            return File.Exists(Path) ? JsonUtility.FromJson<Store>(File.ReadAllText(Path)) : new Store();
+            return store ??= File.Exists(Path) ? JsonUtility.FromJson<Store>(File.ReadAllText(Path)) : new Store();
         }
 
-        static void Save(Store store)
+        static void Save(Store changed)
         {
-            File.WriteAllText(Path, JsonSerializer.Serialize(store, new JsonSerializerOptions { IncludeFields = true }));
+            store = changed;
+            File.WriteAllText(Path, JsonSerializer.Serialize(changed, new JsonSerializerOptions { IncludeFields = true }));
         }
 
         public static string GetString(string key)
@@ -275,8 +278,7 @@ namespace UnityEngine
 
         public static void SetString(string key, string value)
         {
-            Store store = Load();
-            store.strings[key] = value;
+            Load().strings[key] = value;
             Save(store);
         }
 
@@ -287,8 +289,7 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value)
         {
-            Store store = Load();
-            store.ints[key] = value;
+            Load().ints[key] = value;
             Save(store);
         }
 

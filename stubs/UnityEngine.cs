@@ -456,9 +456,16 @@ namespace UnityEngine
                 go.destroyed = true;
                 go.transform.SetParent(null);
                 roots.Remove(go.transform);
-                components.RemoveAll(c => c.gameObject == go);
+                Forget(go.transform);
             }
             destroyed.Clear();
+        }
+
+        // A destroyed object's components and its children's leave the registry with it.
+        static void Forget(Transform t)
+        {
+            components.RemoveAll(c => c.gameObject == t.gameObject);
+            t.children.ForEach(Forget);
         }
 
         static IEnumerable<Component> Live()
