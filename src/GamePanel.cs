@@ -31,6 +31,7 @@ public class GamePanel : MonoBehaviour
     public GameObject trait2;
     public Shop sp;
     private int boss;
+    private int firstboss;
     public Skin skin;
     public List<GameObject> ToHide;
     public GameObject main;
@@ -140,6 +141,7 @@ public class GamePanel : MonoBehaviour
             ChosenEnigmes.Add(path);
         }
         boss = UnityEngine.Random.Range(0, Teams.Count);
+        firstboss = boss;
         if (teams.Count == 1)
         { 
             toptxt.text = LocalizationManager.instance.GetLocalizedValue("modesolo", toptxt);
@@ -186,9 +188,9 @@ public class GamePanel : MonoBehaviour
                 Score[winners[currentEnigme]]--;
                 winners.Remove(currentEnigme);
             }
-            if (Teams.Count > 1 && winners.Count > 0 && !bossplay)
+            if (Teams.Count > 1 && !bossplay)
             {
-                boss = winners.Last().Value;
+                boss = winners.Count > 0 ? winners.Last().Value : firstboss;
                 CheckIfBossHere();
             }
             else

@@ -55,7 +55,9 @@ public class PubPatron : MonoBehaviour
         ad.loadInterstitial(intersid);
         ad.loadRewardedVideo(rewardid);
 
+        ad.rewardedVideoEventHandler -= AdManager_rewardedVideoEventHandler;
         ad.rewardedVideoEventHandler += AdManager_rewardedVideoEventHandler;
+        ad.interstitialEventHandler -= AdManager_interstetialVideoEventHandler;
         ad.interstitialEventHandler += AdManager_interstetialVideoEventHandler;
     }
 

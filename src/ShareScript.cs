@@ -74,6 +74,7 @@ public class ShareScript : MonoBehaviour
         screenImage.Apply();
         //Convert to png
         byte[] imageBytes = screenImage.EncodeToPNG();
+        Destroy(screenImage);
 
         //Save image to file
         string img_name = "ScreenShot.png";

@@ -40,6 +40,7 @@ public class Shop : MonoBehaviour
             // as decks.
             deck2[i].enabled = false;
 
+            mains[j].onClick.RemoveAllListeners();
             mains[j].onClick.AddListener(() => ModifyState(j));
             i++;
         }

@@ -36,9 +36,9 @@ public class Turner : MonoBehaviour
         float t = Time.time;
         while (Time.time - t < 0.2f)
         {
-            // The angle climbs from 180 toward 360 as elapsed time goes from 0 to 0.2; at 0.1 s it
-            // is 270.
-            trans2.eulerAngles = new Vector3(0, 0, 180 + 180 * (1 - (0.2f - (Time.time - t)) / 0.2f));
+            // The angle climbs from 0 toward 180 as elapsed time goes from 0 to 0.2; at 0.1 s it
+            // is 90.
+            trans2.eulerAngles = new Vector3(0, 0, 180 * (1 - (0.2f - (Time.time - t)) / 0.2f));
             Debug.Log(180 * (1 - (0.2f - (Time.time - t)) / 0.2f));
 
             yield return null;
@@ -52,7 +52,7 @@ public class Turner : MonoBehaviour
         float t = Time.time;
         while (Time.time - t < 0.2f)
         {
-            trans2.eulerAngles = new Vector3(0, 0, 180 * (1 - (0.2f - (Time.time - t)) / 0.2f));
+            trans2.eulerAngles = new Vector3(0, 0, 180 + 180 * (1 - (0.2f - (Time.time - t)) / 0.2f));
             yield return null;
         }
         // Ending on exactly 0 gives Update's equality check a settled value to compare against.

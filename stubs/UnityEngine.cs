@@ -70,7 +70,10 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Engine.destroyed.Add((GameObject)obj);
+            if (obj is GameObject go)
+            {
+                Engine.destroyed.Add(go);
+            }
         }
 
         public static void DontDestroyOnLoad(Object target)

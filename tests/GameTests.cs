@@ -85,6 +85,18 @@ public class GameTests
         return Rect(name).anchorMin + "-" + Rect(name).anchorMax;
     }
 
+    // Over a second and a half of frames, the arrow never moves more than 90 degrees around the
+    // circle in one frame.
+    static void ArrowTurnsSmoothly()
+    {
+        for (int f = 0; f < 24; f++)
+        {
+            float before = Rect("Arrow").localEulerAngles.z;
+            Scene.Wait(Engine.Step);
+            Assert.InRange((Rect("Arrow").localEulerAngles.z - before + 540) % 360, 90, 270);
+        }
+    }
+
     [Fact]
     public void TheIntroHandsOverWhenClickedOrAfterFiveSeconds()
     {
@@ -250,6 +262,10 @@ public class GameTests
         Run("click Pick" + (boss + 1) % 4, "click PickWinner");
         Assert.Equal("Team " + ((boss + 1) % 4 + 1), Text("Top").text);
         Assert.Equal(colours[(boss + 1) % 4], Picture("Main").color);
+        // Back on the first riddle: its point is taken back and the first boss reads again.
+        Run("click Back", "click Answer", "click Answer", "click Answer");
+        Assert.Equal("Team " + (boss + 1), Text("Top").text);
+        Assert.True(Shown("Winner" + (boss + 1) % 4) && !Shown("Winner" + boss));
     }
 
     [Fact]
@@ -457,11 +473,14 @@ public class GameTests
         Assert.True(new[] { "Answer", "Hint", "Next" }.All(b => Text(b).fontSize == 30));
         Assert.Equal((Color)new Color32(30, 191, 25, 255), Picture("Main").color);
         Rect("Content").localPosition = new Vector3(0, 500, 0);
-        Run("click Next", "click Answer", "wait 1");
+        Run("click Next");
+        Scene.Click("Answer");
+        ArrowTurnsSmoothly();
         Assert.Equal(0, Rect("Content").localPosition.y);
         Assert.Equal("(0,0)-(1,0.7)", Anchors("AnswerPanel"));
         Assert.Equal(0, Rect("Arrow").localEulerAngles.z);
-        Run("click CloseAnswerPanel", "wait 1");
+        Scene.Click("CloseAnswerPanel");
+        ArrowTurnsSmoothly();
         Assert.Equal("(0,-0.9)-(1,-0.2)", Anchors("AnswerPanel"));
         Assert.Equal(180, Rect("Arrow").localEulerAngles.z);
     }

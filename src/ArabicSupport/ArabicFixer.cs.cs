@@ -52,10 +52,10 @@ namespace ArabicSupport
             ArabicFixerTool.showTashkeel = showTashkeel;
             ArabicFixerTool.useHinduNumbers = useHinduNumbers;
 
-            // A lone \n becomes the platform newline so that the split below sees a single
-            // separator.
+            // Each \n, alone or after \r, becomes the platform newline so that the split below sees
+            // a single separator.
             if (str.Contains("\n"))
-                str = str.Replace("\n", Environment.NewLine);
+                str = str.Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
 
             if (str.Contains(Environment.NewLine))
             {
