@@ -45,10 +45,6 @@ public class GamePanel : MonoBehaviour
     public List<Sprite> grenouilles;
     public GameObject warning;
 
-    public GamePanel()
-    {
-    }
-
     public void ActiveRank()
     {
         rank.gameObject.SetActive(true);
