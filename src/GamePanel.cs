@@ -52,27 +52,27 @@ public class GamePanel : MonoBehaviour
         {
             rank.Children[i].SetActive(false);
         }
-        var pdp = Score.OrderBy(p => -p.Value);
+        var ranked = Score.OrderBy(p => -p.Value);
         for (int i = 0; i < Teams.Count; i++)
 
         {
-            rank.Texts[pdp.ElementAt(i).Key].text = pdp.ElementAt(i).Value.ToString();
-            rank.Children[pdp.ElementAt(i).Key].transform.SetSiblingIndex(i);
+            rank.Texts[ranked.ElementAt(i).Key].text = ranked.ElementAt(i).Value.ToString();
+            rank.Children[ranked.ElementAt(i).Key].transform.SetSiblingIndex(i);
             if (i == 0)
             {
-                rank.Grenouilles[pdp.ElementAt(i).Key].sprite = grenouilles[5];
+                rank.Grenouilles[ranked.ElementAt(i).Key].sprite = grenouilles[5];
             }
             else if (i == Teams.Count - 1)
             {
-                rank.Grenouilles[pdp.ElementAt(i).Key].sprite = grenouilles[1];
+                rank.Grenouilles[ranked.ElementAt(i).Key].sprite = grenouilles[1];
             }
             else if (Teams.Count == 4 && i == 1)
             {
-                rank.Grenouilles[pdp.ElementAt(i).Key].sprite = grenouilles[4];
+                rank.Grenouilles[ranked.ElementAt(i).Key].sprite = grenouilles[4];
             }
             else
             {
-                rank.Grenouilles[pdp.ElementAt(i).Key].sprite = grenouilles[3];
+                rank.Grenouilles[ranked.ElementAt(i).Key].sprite = grenouilles[3];
             }
         }
     }
