@@ -36,7 +36,7 @@ public class PubPatron : MonoBehaviour
     }
     IEnumerator Go()
     {
-        var firebase = FirebaseAnalytic.Instance();
+        FirebaseAnalytic.Instance();
 
         AdProperties properties = new AdProperties
         {
