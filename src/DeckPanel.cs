@@ -24,7 +24,7 @@ public class DeckPanel : MonoBehaviour
 
 
         int b = 1;
-        foreach (var i in imgs) {
+        foreach (var img in imgs) {
             // b is copied so that each listener captures its own pack index rather than the final
             // value of b.
             int k = b;
@@ -32,14 +32,14 @@ public class DeckPanel : MonoBehaviour
 
             if (PlayerPrefs.GetInt("played" + str + b.ToString(), 0) == 1)
             {
-                i.sprite = played;
+                img.sprite = played;
             }
             else if (PlayerPrefs.GetInt("started" + str + b.ToString(), 0) == 1)
             {
-                i.sprite = started;
+                img.sprite = started;
             }
             else {
-                i.sprite = notplayed;
+                img.sprite = notplayed;
                 // The selection only moves down: with selectedpack at 3 and pack 3 unplayed, index
                 // 2 is chosen.
                 if (k - 1 < selectedpack) {
