@@ -26,19 +26,19 @@ namespace ArabicSupport
             string newText = string.Empty;
 
             string tmp = string.Empty;
-            foreach (var variable in words)
+            foreach (var word in words)
             {
 
                 // A word is left unshaped when its middle character, lowercased, is a lowercase
                 // letter, which Arabic letters are not; e.g. Arabic, Arabic, Unity gives Fix of
                 // the two Arabic words followed by Unity unchanged.
-                if (variable.Length > 0 && char.IsLower(variable.ToLower()[variable.Length / 2]))
+                if (word.Length > 0 && char.IsLower(word.ToLower()[word.Length / 2]))
                 {
-                    newText += Fix(tmp) + variable + " ";
+                    newText += Fix(tmp) + word + " ";
                     tmp = string.Empty;
                     continue;
                 }
-                tmp = tmp + variable + " ";
+                tmp = tmp + word + " ";
 
             }
 
