@@ -233,9 +233,12 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
+        // Unity's serializer reads and writes public fields; one instance keeps the serializer's cache.
+        internal static readonly JsonSerializerOptions Fields = new JsonSerializerOptions { IncludeFields = true };
+
         public static T FromJson<T>(string json)
         {
-            return JsonSerializer.Deserialize<T>(json, new JsonSerializerOptions { IncludeFields = true });
+            return JsonSerializer.Deserialize<T>(json, Fields);
         }
     }
 
@@ -263,7 +266,7 @@ namespace UnityEngine
         static void Save(Store changed)
         {
             store = changed;
-            File.WriteAllText(Path, JsonSerializer.Serialize(changed, new JsonSerializerOptions { IncludeFields = true }));
+            File.WriteAllText(Path, JsonSerializer.Serialize(changed, JsonUtility.Fields));
         }
 
         public static string GetString(string key)
